@@ -1,0 +1,30 @@
+/*
+ * Formats a DateTime as a date only, yyyy-MM-dd, with the time dropped.
+ */
+using Moonlit.Formatting;
+using System;
+
+namespace Sysato.ValueFormatters
+{
+    public class DateValueFormatter : IValueFormatter
+    {
+        public static readonly IValueFormatter Instance = new DateValueFormatter();
+        public string Format(FormattingContext context)
+        {
+            // Null and other types, including DateTimeOffset, fail the cast and render empty.
+            var t = context.Value as DateTime?;
+            if (t is null)
+            {
+                return string.Empty;
+            }
+
+            // MinValue, which is default(DateTime), counts as unset.
+            if (t == DateTime.MinValue)
+            {
+                return string.Empty;
+            }
+
+            return t?.ToString("yyyy-MM-dd");
+        }
+    }
+}
