@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Sysato.TreeOptions;
 
 namespace Sysato
 {
@@ -7,6 +8,6 @@ namespace Sysato
         /// <summary>
         /// Args is an opaque string interpreted by each provider.
         /// </summary>
-        IEnumerable<TreeNodeItem> GetSelectList(string args);
+        IEnumerable<TreeDataOptionDto> GetSelectList(string args);
     }
 }

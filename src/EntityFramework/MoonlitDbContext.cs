@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Moonlit.EntityFrameworkCore;
-using Moonlit.Reflection;
 using System;
 using System.Linq;
 using System.Threading;

@@ -44,7 +44,7 @@ namespace Sysato.Logging
             {
                 return _loggerImpl.BeginScope(new JsonScope(state));
             }
-            return new NullDisposable();
+            return new NullDispose();
         }
 
         private bool Create(Type arg)

@@ -9,6 +9,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Moonlit;
 using Moonlit.DependencyInjection;
+using Moonlit.Formatting;
 using Sysato.Utility;
 using System;
 
