@@ -13,3 +13,34 @@ namespace Moonlit.RedisClient
         long IncrBy(string key, long value);
     }
 }
+
+namespace Moonlit.RedisClient
+{
+    /// <summary>
+    /// Stands in for the framework's Redis client: hands each call on to StackExchange.Redis.
+    /// </summary>
+    public class RedisClient : IRedisClient
+    {
+        private readonly StackExchange.Redis.IDatabase _database;
+
+        public RedisClient(string configuration)
+        {
+            _database = StackExchange.Redis.ConnectionMultiplexer.Connect(configuration).GetDatabase();
+        }
+
+        public string Get(string key)
+        {
+            return _database.StringGet(key);
+        }
+
+        public void Set(string key, string value, TimeSpan? expiry)
+        {
+            _database.StringSet(key, value, expiry, StackExchange.Redis.When.Always);
+        }
+
+        public long IncrBy(string key, long value)
+        {
+            return _database.StringIncrement(key, value);
+        }
+    }
+}
