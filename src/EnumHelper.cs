@@ -58,9 +58,8 @@ namespace Sysato
                         var attr = f.GetCustomAttribute<DisplayAttribute>(inherit: true);
                         if (attr == null)
                         {
-                            // A member without DisplayAttribute contributes the whole value's name
-                            // rather than its own.
-                            return value.ToString();
+                            // A member without DisplayAttribute contributes its own name.
+                            return f.Name;
                         }
                         return attr.GetName();
                     });
