@@ -4,6 +4,7 @@
  * Subclasses supply the seed and the text format, and the key comes from the concrete type name.
  */
 using Moonlit.RedisClient;
+using StackExchange.Redis;
 using System;
 using System.Collections.Generic;
 
@@ -57,11 +58,12 @@ namespace Sysato
         {
             var cacheKey = Key;
             // The seed is stored with no expiry, so LoadSeed is consulted only while the key is
-            // absent.
+            // absent. It is written only if the key is still absent, so a counter that another
+            // caller has seeded and incremented meanwhile is kept.
             if (string.IsNullOrEmpty(_redisClient.Get(cacheKey)))
             {
                 var seed = LoadSeed();
-                _redisClient.Set(cacheKey, seed.ToString(), (TimeSpan?)null);
+                _redisClient.Set(cacheKey, seed.ToString(), (TimeSpan?)null, When.NotExists);
             }
         }
     }

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Configuration;
@@ -90,7 +91,19 @@ public class DataTests
         customer.Name = "Anna";
         await db.SaveChangesAsync();
         Assert.Equal(2, customer.RowVersion);
+
+        customer.Name = "Anne";
+        db.SaveChanges();
+        Assert.Equal(3, customer.RowVersion);
         Assert.Equal("test_customers", db.Model.FindEntityType(typeof(Customer))!.GetTableName());
+    }
+
+    [Fact]
+    public void ParameterValuesStayOutOfTheLogs()
+    {
+        using var scope = Provider.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<TestDbContext>();
+        Assert.False(db.GetService<IDbContextOptions>().FindExtension<CoreOptionsExtension>()!.IsSensitiveDataLoggingEnabled);
     }
 
     [Fact]

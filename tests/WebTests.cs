@@ -130,6 +130,7 @@ public class WebTests(WebApp web) : IClassFixture<WebApp>
         var named = new RequiredAttribute { ErrorMessageResourceName = "Name" };
         named.UpdateSRErrorMessage("user", "Required", context);
         Assert.Equal("user.Name", named.ErrorMessage);
+        Assert.Equal("user.Name", named.FormatErrorMessage("Name"));
 
         var explicitMessage = new RequiredAttribute { ErrorMessage = "Fill it in" };
         explicitMessage.UpdateSRErrorMessage(null, "Required", context);

@@ -32,6 +32,17 @@ public class SysatoDbContext : MoonlitDbContextBase
         return await base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
     }
 
+    public override int SaveChanges(bool acceptAllChangesOnSuccess)
+    {
+        // The synchronous save runs the same behaviours, in the same order.
+        foreach (var item in _behaivors)
+        {
+            item.SaveChangesAsync(this).GetAwaiter().GetResult();
+        }
+
+        return base.SaveChanges(acceptAllChangesOnSuccess);
+    }
+
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
     {
         foreach (var item in _behaivors)

@@ -25,7 +25,7 @@ namespace Sysato.EntityFramework
 
             // The server version is fixed rather than detected, so configuring the context opens
             // no connection.
-            optionsBuilder.UseMySql(connectionString, new MySqlServerVersion(MySqlServerVersion.LatestSupportedServerVersion)).EnableSensitiveDataLogging(true).EnableDetailedErrors(true);
+            optionsBuilder.UseMySql(connectionString, new MySqlServerVersion(MySqlServerVersion.LatestSupportedServerVersion)).EnableDetailedErrors(true);
 
             optionsBuilder.UseMySqlExtensions("hilo_generator");
             base.OnConfiguring(sysatoDbContext, optionsBuilder);

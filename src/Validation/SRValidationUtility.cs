@@ -37,6 +37,9 @@ namespace Sysato.Validation
                 var resourceName = string.IsNullOrEmpty(attr.ErrorMessageResourceName) ? defaultErrorMessageResourceName : attr.ErrorMessageResourceName;
 
                 attr.ErrorMessage = localizer.GetString(group + "." + resourceName);
+                // The resource name has served as the key. It is cleared, since an attribute that
+                // carries both it and a message throws when it formats its error.
+                attr.ErrorMessageResourceName = null;
             }
         }
     }

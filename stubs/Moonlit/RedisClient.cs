@@ -8,7 +8,7 @@ namespace Moonlit.RedisClient
     {
         string Get(string key);
 
-        void Set(string key, string value, TimeSpan? expiry);
+        void Set(string key, string value, TimeSpan? expiry, StackExchange.Redis.When when = StackExchange.Redis.When.Always);
 
         long IncrBy(string key, long value);
     }
@@ -33,9 +33,9 @@ namespace Moonlit.RedisClient
             return _database.StringGet(key);
         }
 
-        public void Set(string key, string value, TimeSpan? expiry)
+        public void Set(string key, string value, TimeSpan? expiry, StackExchange.Redis.When when = StackExchange.Redis.When.Always)
         {
-            _database.StringSet(key, value, expiry, StackExchange.Redis.When.Always);
+            _database.StringSet(key, value, expiry, when);
         }
 
         public long IncrBy(string key, long value)
