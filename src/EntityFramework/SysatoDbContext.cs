@@ -12,19 +12,19 @@ namespace Sysato.EntityFramework;
 /// </summary>
 public class SysatoDbContext : MoonlitDbContextBase
 {
-    private System.Collections.Generic.List<SysatoDbContextBehavior> _behaivors;
+    private System.Collections.Generic.List<SysatoDbContextBehavior> _behaviors;
 
     public SysatoDbContext(SysatoDbContextOptions opts) : base(opts.DbContextOptions, opts.ContextCollections)
     {
         // Takes a copy, so behaviours added to the options afterwards do not affect this context.
-        _behaivors = opts.GetBehaviors().ToList();
+        _behaviors = opts.GetBehaviors().ToList();
     }
 
     public override async Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess, CancellationToken cancellationToken = default)
     {
         // Behaviours are awaited one at a time, in list order, before the base save. A throwing
         // behaviour aborts the save.
-        foreach (var item in _behaivors)
+        foreach (var item in _behaviors)
         {
             await item.SaveChangesAsync(this);
         }
@@ -35,7 +35,7 @@ public class SysatoDbContext : MoonlitDbContextBase
     public override int SaveChanges(bool acceptAllChangesOnSuccess)
     {
         // The synchronous save runs the same behaviours, in the same order.
-        foreach (var item in _behaivors)
+        foreach (var item in _behaviors)
         {
             item.SaveChangesAsync(this).GetAwaiter().GetResult();
         }
@@ -45,7 +45,7 @@ public class SysatoDbContext : MoonlitDbContextBase
 
     protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
     {
-        foreach (var item in _behaivors)
+        foreach (var item in _behaviors)
         {
             // Behaviours configure first; the base configuration runs after them.
             item.OnConfiguring(this, optionsBuilder);
@@ -56,7 +56,7 @@ public class SysatoDbContext : MoonlitDbContextBase
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
-        foreach (var item in _behaivors)
+        foreach (var item in _behaviors)
         {
             // Behaviour model configuration runs before the base, so the base can override it.
             item.OnModelCreating(modelBuilder);
