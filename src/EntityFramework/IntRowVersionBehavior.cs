@@ -11,12 +11,12 @@ public class IntRowVersionBehavior : SysatoDbContextBehavior
     /// </summary>
     public override async Task SaveChangesAsync(SysatoDbContext context)
     {
-        var conTimpStamp = context.ChangeTracker.Entries()
+        var concurrencyEntries = context.ChangeTracker.Entries()
             .Where(x => x.State is EntityState.Added or EntityState.Modified && x.Entity is IRowVersion)
             .ToList();
 
         // 增加并发时间戳字段
-        foreach (var entity in conTimpStamp)
+        foreach (var entity in concurrencyEntries)
         {
             if (entity.Entity is IRowVersion rv)
             {
@@ -29,10 +29,10 @@ public class IntRowVersionBehavior : SysatoDbContextBehavior
 
     public override void OnModelCreating(ModelBuilder modelBuilder)
     {
-        var conEtities = modelBuilder.Model.GetEntityTypes()
+        var concurrencyEntityTypes = modelBuilder.Model.GetEntityTypes()
                 .Where(x => typeof(IRowVersion).IsAssignableFrom(x.ClrType));
 
-        foreach (var entityType in conEtities)
+        foreach (var entityType in concurrencyEntityTypes)
         {
             // Every IRowVersion entity must map a RowVersion property, or the null-forgiving
             // access throws.
