@@ -43,15 +43,15 @@ namespace Sysato
                     .ToList()
                     .Where(x =>
                {
-                   var xx = x.GetValue(null);
+                   var memberValue = x.GetValue(null);
                    if (flagsAttr != null)
                    {
                        // Example: with Read=1 and Write=2, the value 3 matches both. A zero-valued
                        // member never matches because its AND with the value is 0.
-                       return ((Convert.ToInt64(xx) & Convert.ToInt64(value)) != 0);
+                       return ((Convert.ToInt64(memberValue) & Convert.ToInt64(value)) != 0);
                    }
 
-                   return (Convert.ToInt64(xx) == Convert.ToInt64(value));
+                   return (Convert.ToInt64(memberValue) == Convert.ToInt64(value));
                }).ToList()
                     .Select(f =>
                     {
