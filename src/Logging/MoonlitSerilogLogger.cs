@@ -40,19 +40,19 @@ namespace Sysato.Logging
         {
             // Only LoggingContext types and compiler-generated types (such as anonymous objects)
             // open a real scope, wrapped in JsonScope; any other state gets a no-op disposable.
-            if (_knownTypes.GetOrAdd(typeof(TState), this.Create))
+            if (_knownTypes.GetOrAdd(typeof(TState), this.OpensScope))
             {
                 return _loggerImpl.BeginScope(new JsonScope(state));
             }
             return new NullDispose();
         }
 
-        private bool Create(Type arg)
+        private bool OpensScope(Type stateType)
         {
-            if (typeof(LoggingContext).IsAssignableFrom(arg))
+            if (typeof(LoggingContext).IsAssignableFrom(stateType))
                 return true;
             // Anonymous types carry CompilerGeneratedAttribute, so new { OrderId = 5 } qualifies.
-            if (arg.GetTypeInfo().GetCustomAttributes(typeof(CompilerGeneratedAttribute)).Any())
+            if (stateType.GetTypeInfo().GetCustomAttributes(typeof(CompilerGeneratedAttribute)).Any())
                 return true;
             return false;
         }
