@@ -35,8 +35,7 @@ namespace Sysato
 
         protected long NextSeed(long count)
         {
-            var cacheKey = Key;
-            return _redisClient.IncrBy(cacheKey, count);
+            return _redisClient.IncrBy(Key, count);
         }
 
         protected CodeGenerator(IRedisClient redisClient)

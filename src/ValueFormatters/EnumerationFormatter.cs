@@ -22,7 +22,7 @@ namespace Sysato.ValueFormatters
             try
             {
                 var enumValue = Enumeration.FromValue<T>(Convert.ToInt32(context.Value));
-                return (enumValue as Enumeration)?.Name;
+                return enumValue?.Name;
             }
             catch (Exception)
             {
