@@ -12,10 +12,7 @@ namespace Moonlit.RedisClient
 
         long IncrBy(string key, long value);
     }
-}
 
-namespace Moonlit.RedisClient
-{
     /// <summary>
     /// Stands in for the framework's Redis client: hands each call on to StackExchange.Redis.
     /// </summary>
